@@ -9,10 +9,9 @@ public class TitleScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Start reads the data but keeps nothing from it.
 		var stations = td.StationList ();
 		var clear = Target.AllVisited ();
-
+		clearText.text = clear.Length + "/" + stations.Length;
 
 	}
 
@@ -32,6 +31,7 @@ public class TitleScript : MonoBehaviour {
 			Application.Quit ();
 
 		if (Input.GetButtonDown ("reset")) {
+			Target.ResetSaves ();
 		}
 
 		Cursor.lockState = CursorLockMode.Locked;

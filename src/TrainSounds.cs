@@ -55,11 +55,11 @@ public class TrainSounds : MonoBehaviour {
 	}
 
 	public void EnginesOn () {
-
+		EnginesSource.Play ();
 	}
 
 	public void EnginesOff () {
-
+		EnginesSource.Stop ();
 	}
 
 	void Update () {
