@@ -237,7 +237,7 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode {
-		None = 0, Escape = 27, P = 112
+		Escape = 27, P = 112
 	}
 
 	public static class PlayerPrefs {
@@ -268,7 +268,7 @@ namespace UnityEngine {
 	}
 
 	public enum CursorLockMode {
-		None, Locked, Confined
+		None, Locked
 	}
 
 	public static class Cursor {
