@@ -9,9 +9,9 @@ public class LinePoster : MonoBehaviour {
 	public Renderer currentStationBackground;
 
 	public void Set(LineManager lm){
-		// Despite its name, this is true only in the saturn scene, where the colour is set on
-		// per-object material copies instead of sharing the line material.
-		bool notsaturn = Application.loadedLevelName.ToLower () == "saturn";
+		// In the saturn scene the colour is set on per-object material copies instead of sharing
+		// the line material.
+		bool saturn = Application.loadedLevelName.ToLower () == "saturn";
 		// The time zone station shows fixed labels instead of station names.
 		bool timezone = lm.StationName.ToLower () == "time zone";
 		tm.text = station ? lm.StationName : lm.LineName;
@@ -40,7 +40,7 @@ public class LinePoster : MonoBehaviour {
 				}
 
 				Material m = td.GetLineMaterial(interchange);
-				if(notsaturn) {
+				if(saturn) {
 					lpl.transferBG.material.color = m.color;
 				} else {
 					lpl.transferBG.sharedMaterial = m;
@@ -48,7 +48,7 @@ public class LinePoster : MonoBehaviour {
 			} else {
 				lpl.transferContainer.SetActive(false);
 			}
-			if(notsaturn) {
+			if(saturn) {
 				lpl.lineBG.material.color = mat.color;
 			} else {
 				lpl.lineBG.sharedMaterial = mat;
@@ -58,12 +58,12 @@ public class LinePoster : MonoBehaviour {
 		for (int i = tp.Stations.Length; i < stationNames.Length; i++) {
 			stationNames[i].gameObject.SetActive(false);
 		}
-		if(notsaturn) {
+		if(saturn) {
 			background.material.color = mat.color;
 		} else {
 			background.sharedMaterial = mat;
 		}
-		if(notsaturn) {
+		if(saturn) {
 			currentStationBackground.material.color = mat.color;
 		} else {
 			currentStationBackground.sharedMaterial = mat;

@@ -5,10 +5,10 @@ public class LineSash : MonoBehaviour {
 
 	public void Set(LineManager lm){
 		// Saturn scene tints its own material copy; elsewhere the line material is shared.
-		bool notsaturn = Application.loadedLevelName.ToLower () == "saturn";
+		bool saturn = Application.loadedLevelName.ToLower () == "saturn";
 		TubeDat td = TubeDat.instance;
 		Material mat = td.GetLineMaterial (lm.LineName);
-		if (notsaturn) {
+		if (saturn) {
 			background.material.color = mat.color;
 		} else {
 			background.sharedMaterial = mat;

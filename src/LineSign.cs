@@ -16,7 +16,7 @@ public class LineSign : MonoBehaviour {
 	
 	public void Set(LineManager lm){
 		// In saturn only the colour is copied, so other material settings stay as they are.
-		bool notsaturn = Application.loadedLevelName.ToLower () == "saturn";
+		bool saturn = Application.loadedLevelName.ToLower () == "saturn";
 		tm.text = station ? lm.StationName : lm.LineName;
 		switch (direction) {
 		// Up and down put an arrow on both sides, left and right on one side only.
@@ -28,7 +28,7 @@ public class LineSign : MonoBehaviour {
 		}
 		TubeDat td = TubeDat.instance;
 		Material mat = td.GetLineMaterial (lm.LineName);
-		if (notsaturn) {
+		if (saturn) {
 			background.material.color = mat.color;
 		} else {
 			background.sharedMaterial = mat;

@@ -6,13 +6,13 @@ public class LineTitle : MonoBehaviour {
 	public bool station = true;
 
 	public void Set(LineManager lm){
-		bool notsaturn = Application.loadedLevelName.ToLower () == "saturn";
+		bool saturn = Application.loadedLevelName.ToLower () == "saturn";
 		tm.text = station ? lm.StationName : lm.LineName;
 		TubeDat td = TubeDat.instance;
 		// The background is optional; without it only the text is set.
 		if (background != null) {
 			Material mat = td.GetLineMaterial (lm.LineName);
-			if (notsaturn) {
+			if (saturn) {
 				background.material.color = mat.color;
 			} else {
 				background.sharedMaterial = mat;

@@ -18,13 +18,12 @@ public class PedastalScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// True only in the saturn scene.
-		bool notsaturn = Application.loadedLevelName.ToLower () == "saturn";
+		bool saturn = Application.loadedLevelName.ToLower () == "saturn";
 		if (SelfSet) {
 			tm.text = StationName;
 			TubeDat td = TubeDat.instance;
 			Material mat = td.GetLineMaterial (StationLine);
-			if (notsaturn) {
+			if (saturn) {
 				background.material.color = mat.color;
 			} else {
 				background.sharedMaterial = mat;
@@ -58,13 +57,13 @@ public class PedastalScript : MonoBehaviour {
 	}
 
 	public void Set(LineManager lm){
-		bool notsaturn = Application.loadedLevelName.ToLower () == "saturn";
+		bool saturn = Application.loadedLevelName.ToLower () == "saturn";
 		StationName = lm.StationName;
 		tm.text = StationName;
 		TubeDat td = TubeDat.instance;
 		StationLine = lm.LineName;
 		Material mat = td.GetLineMaterial (lm.LineName);
-		if (notsaturn) {
+		if (saturn) {
 			background.material.color = mat.color;
 		} else {
 			background.sharedMaterial = mat;
