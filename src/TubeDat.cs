@@ -72,7 +72,7 @@ public class TubeDat : MonoBehaviour {
 		if (stationBGMaterials.ContainsKey (line.ToLower ())) {
 			my_material = stationBGMaterials [line.ToLower ()];
 		} else {
-			my_material = Object.Instantiate (stationBGMaterialBase) as Material;
+			my_material = Object.Instantiate (stationBGMaterialBase);
 			my_material.color = my_line_data.color;
 			stationBGMaterials [line.ToLower ()] = my_material;
 		}
