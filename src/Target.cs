@@ -167,9 +167,6 @@ public class Target : MonoBehaviour {
 		if (busy)
 			yield break;
 
-		var td = TubeDat.instance;
-		var stations = td.StationList ();
-
 		busy = true;
 		var go = GameObject.Find ("FPSController");
 		var cc = go.GetComponent<CharacterController> ();
@@ -212,9 +209,6 @@ public class Target : MonoBehaviour {
 		if (busy)
 			yield break;
 
-
-		var td = TubeDat.instance;
-		var stations = td.StationList ();
 
 		busy = true;
 		var go = GameObject.Find ("FPSController");
