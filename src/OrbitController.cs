@@ -56,7 +56,6 @@ public class OrbitController : MonoBehaviour {
 		vert += 3;
 		vert *= Time.deltaTime * moveSpeed;
 		horiz *= moveSpeed;
-		Rigidbody rigbody = globe.GetComponent<Rigidbody> ();
 		// Turns about the camera's forward axis and pitches the globe about its right axis.
 		Quaternion rot = Quaternion.AngleAxis (horiz, cam.transform.forward) * Quaternion.AngleAxis (-vert, cam.transform.right);
 		

@@ -1,6 +1,6 @@
 // Stand-in for the UnityEngine components and assets that the scripts use (Material, Renderer,
-// TextMesh, Mesh, MeshFilter, AudioClip, AudioSource, Collider, CharacterController, Rigidbody,
-// Collision, Camera) and for Physics, which tests rays and spheres against the colliders' boxes.
+// TextMesh, Mesh, MeshFilter, AudioClip, AudioSource, Collider, CharacterController, Collision,
+// Camera) and for Physics, which tests rays and spheres against the colliders' boxes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -87,9 +87,6 @@ namespace UnityEngine {
 	}
 
 	public class CharacterController : Collider {
-	}
-
-	public class Rigidbody : Component {
 	}
 
 	public class Collision {

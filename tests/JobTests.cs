@@ -360,7 +360,6 @@ public class JobTests {
 		orbit.gameObject.SetActive (false);
 		orbit.fps = fps;
 		orbit.globe = new GameObject ("Globe");
-		orbit.globe.AddComponent<Rigidbody> ();
 		orbit.cam = new GameObject ("OrbitCamera");
 		orbit.plane = At ("Plane", 0, 50);
 		orbit.respawnPoint = At ("Respawn", 5, 5);
