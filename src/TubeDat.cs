@@ -123,13 +123,13 @@ public class TubeDat : MonoBehaviour {
 
 			//tricky bit: find all lines in which this station exists
 			var lsn = s.ToLower ();
-			var sname = lines.Where (ld => ld.Stations.Select (sn => sn.ToLower ()).Contains (lsn)).Select (ld => ld.Name);
-			sname = sname.Where (n => n.ToLower () != line_dat.Name.ToLower ());
+			var lineNames = lines.Where (ld => ld.Stations.Select (sn => sn.ToLower ()).Contains (lsn)).Select (ld => ld.Name);
+			lineNames = lineNames.Where (n => n.ToLower () != line_dat.Name.ToLower ());
 
 			// Only the first other line through the station is kept as its connection; stations
 			// with none keep a null name.
-			if (sname.Count () > 0) {
-				var connName = sname.ToArray () [0];
+			if (lineNames.Count () > 0) {
+				var connName = lineNames.ToArray () [0];
 				res.Connections [cX] = connName;
 				res.ConnectionColors [cX] = lines.First (ld => ld.Name == connName).color;
 			}
