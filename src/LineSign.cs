@@ -24,7 +24,7 @@ public class LineSign : MonoBehaviour {
 		case Direction.DOWN: tm.text = "▼" + tm.text + "▼"; break;
 		case Direction.LEFT: tm.text = "◀" + tm.text; break;
 		case Direction.RIGHT: tm.text = tm.text + "▶"; break;
-		case Direction.NONE: tm.text = tm.text; break;
+		case Direction.NONE: break;
 		}
 		TubeDat td = TubeDat.instance;
 		Material mat = td.GetLineMaterial (lm.LineName);
